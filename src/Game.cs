@@ -24,6 +24,7 @@ namespace TORRATOR
         /// Duration in seconds
         /// </summary>
         public int Duration { get; private set; }
+        private int _Ticks;
 
         private EventType _CurrentEvent;
         private int _CurrentEventDuration;
@@ -249,8 +250,8 @@ namespace TORRATOR
                 _CurrentEvent = EventType.None;
             }
 
-            //count up time
-            Duration += 1;
+            //count up time, ten ticks a second
+            Duration = ++_Ticks / 10;
 
             //update all NPCs
             foreach (NPC n in NPCs)
@@ -287,9 +288,8 @@ namespace TORRATOR
                 tries--;
             }
 
-            // Gives up after 20 retries, 21 points in all. A hit on the last retry still leaves
-            // tries at 0 and is thrown away.
-            if (tries == 0)
+            // Gives up after 20 retries, 21 points in all.
+            if (Level.GetTileType(p) != TileType.House)
                 return null;
 
             return p;

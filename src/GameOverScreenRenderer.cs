@@ -23,7 +23,7 @@ namespace TORRATOR
             RenderLineCentered("You managed to exist for", ConsoleColor.White, -2);
 
             var duration = Program.Game.Duration;
-            // Example: 125 ticks show as "2 minutes and 5 seconds".
+            // Example: 125 seconds show as "2 minutes and 5 seconds".
             string durationString = (duration / 60).ToString() + " minutes and " + (duration % 60).ToString() + " seconds";
 
             RenderLineCentered(durationString, ConsoleColor.White, -1);

@@ -20,8 +20,8 @@ namespace TORRATOR
             Configuration = Serializer.ReadFromXmlFile<Configuration>("Configuration.xml");
 
             //set window size
-            Console.WindowWidth = Program.Configuration.DefaultWindowWidth;
-            Console.WindowHeight = Program.Configuration.DefaultWindowHeight;
+            // One call for both sides: under Mono the single-side setters always throw.
+            Console.SetWindowSize(Program.Configuration.DefaultWindowWidth, Program.Configuration.DefaultWindowHeight);
             Console.CursorVisible = false;
 
             try

@@ -81,6 +81,11 @@ namespace TORRATOR
             new Thread(() => DoPlay(url)).Start();
         }
 
+        public void Enqueue(SoundType sound)
+        {
+            _Queue.Enqueue(sound);
+        }
+
         public void PlaySuccess()
         {
             new Thread(() => DoPlay("Resource/Success.mp3")).Start();

@@ -1,0 +1,7 @@
+namespace TORRATOR
+{
+    public enum EventType
+    {
+        None, Achievement, LeveledUp
+    }
+}

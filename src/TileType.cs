@@ -1,0 +1,7 @@
+namespace TORRATOR
+{
+    public enum TileType
+    {
+        Grass, Water, Mountain, Tree, House
+    }
+}
