@@ -26,7 +26,7 @@ namespace TORRATOR.Tests
         {
             var game = TestGame.Start();
             TestGame.Place("Dog", -2, 0);
-            TestGame.Place("Rat", 2, 0);
+            TestGame.Place("Cow", -1, -1);
 
             game.Player.Move(-1, 0);
 
