@@ -39,17 +39,19 @@ namespace TORRATOR
             if (_GameOver)
                 return;
 
-            if (!_Cleared || Program.Game.Player.Blood <= 0)
-            {
-                Console.Clear();
-                _Cleared = true;
-            }
-
             if (Program.Game.Player.Blood <= 0)
             {
+                Console.Clear();
                 _GameOverScreen.Render();
                 _GameOver = true;
                 return;
+            }
+
+            //the top bar draws only its own cells, so clear what was there before the first frame
+            if (!_Cleared)
+            {
+                Console.Clear();
+                _Cleared = true;
             }
 
             foreach (IRenderer renderer in _Renderers)
