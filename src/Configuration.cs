@@ -76,8 +76,8 @@ namespace TORRATOR
 
         /// <summary>
         /// These defaults are what XmlSerializer starts from before applying values in
-        /// Configuration.xml. Lists may end up holding both these entries and the ones read from
-        /// the file.
+        /// Configuration.xml. It adds a list's entries from the file after these, so
+        /// ReadFromXmlFile drops the defaults of each list that the file gives.
         /// </summary>
         public Configuration()
         {
@@ -134,9 +134,10 @@ namespace TORRATOR
             Stats.Add(new StatConfig { Identifier = "Attacks", Name = "Attacks" });
 
             // Every NPC gets two stat identifiers built from its name, for example "RatAttacked"
-            // and "RatFed". Achievement requirements must use exactly these strings, and the HUD
-            // looks up their display names here. Two NPCs with the same name would add a duplicate
-            // key and make the HUD constructor throw.
+            // and "RatFed"; ReadFromXmlFile adds them for the NPCs from the file. Achievement
+            // requirements must use exactly these strings, and the HUD looks up their display
+            // names here. Two NPCs with the same name would add a duplicate key and make the HUD
+            // constructor throw.
             foreach(NPCConfig config in NPCs)
             {
                 Stats.Add(new StatConfig { Identifier = config.Name + "Attacked", Name = "Attacked " + config.Name });
@@ -174,6 +175,28 @@ namespace TORRATOR
             var reqs4 = new List<RequirementConfig>();
             reqs4.Add(new RequirementConfig { StatIdentifier = "BloodGained", Value = 1000 });
             Achievements.Add(new AchievementConfig { Description = "Blood lust!", Requirements = reqs4, Score = 1000 });
+        }
+
+        public static Configuration ReadFromXmlFile(string filePath)
+        {
+            var defaults = new Configuration();
+            var configuration = Serializer.ReadFromXmlFile<Configuration>(filePath);
+            if (configuration.NPCs.Count > defaults.NPCs.Count)
+                configuration.NPCs.RemoveRange(0, defaults.NPCs.Count);
+            if (configuration.Stats.Count > defaults.Stats.Count)
+                configuration.Stats.RemoveRange(0, defaults.Stats.Count);
+            if (configuration.Achievements.Count > defaults.Achievements.Count)
+                configuration.Achievements.RemoveRange(0, defaults.Achievements.Count);
+
+            foreach (NPCConfig config in configuration.NPCs)
+            {
+                if (!configuration.Stats.Exists(s => s.Identifier == config.Name + "Attacked"))
+                {
+                    configuration.Stats.Add(new StatConfig { Identifier = config.Name + "Attacked", Name = "Attacked " + config.Name });
+                    configuration.Stats.Add(new StatConfig { Identifier = config.Name + "Fed", Name = "Fed from " + config.Name });
+                }
+            }
+            return configuration;
         }
     }
 }

@@ -55,9 +55,6 @@ namespace TORRATOR
 
         public void Initialize()
         {
-            //generate achievement
-            GetNextAchievement();
-
             //generate level
             Level = new LevelGenerator();
 
@@ -71,6 +68,9 @@ namespace TORRATOR
             {
                 Player = new Player(GetRandomPlaceOnWalkablePlaces());
             }
+
+            //generate achievement, after the player, since one that is already met adds its score
+            GetNextAchievement();
 
 
             //place some NPCs weighted
@@ -182,7 +182,7 @@ namespace TORRATOR
             if (_AchievementCounter < achievementConfigs.Count)
             {
                 var config = achievementConfigs[_AchievementCounter];
-                ActiveAchievement = new Achievement(config.Description, config.Requirements, config.Score);
+                ActiveAchievement = new Achievement(config.Description, config.Requirements ?? new List<Configuration.RequirementConfig>(), config.Score);
                 _AchievementCounter++;
             }
             else

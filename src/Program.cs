@@ -17,7 +17,7 @@ namespace TORRATOR
         static void Main(string[] args)
         {
             //get settings
-            Configuration = Serializer.ReadFromXmlFile<Configuration>("Configuration.xml");
+            Configuration = Configuration.ReadFromXmlFile("Configuration.xml");
 
             //set window size
             // One call for both sides: under Mono the single-side setters always throw.

@@ -185,8 +185,8 @@ namespace TORRATOR
 
             //----- Achievement -----
             Point P = new Point(2, 31);
-            // The achievement text starts at row 31 and grows downward. Two blank rows afterwards
-            // clear what is left from a longer earlier text.
+            // The achievement text starts at row 31 and grows downward. Blank rows down to the
+            // closing divider clear what is left from a longer earlier achievement.
             foreach (string s in SplitLines(game.ActiveAchievement.Description, P, Area.Width - 2))
             {
                 WriteLineInFrame(s, ConsoleColor.White, P);
@@ -201,8 +201,8 @@ namespace TORRATOR
                 WriteLineInFrame(String.Format("{0}: {1}        ", _StatNames[requirement.Key], requirement.Value.Value), ConsoleColor.White, P);
                 WriteLineInFrame(String.Format("Current: {0}        ", game.Stats.ContainsKey(requirement.Key) ? game.Stats[requirement.Key] : 0), ConsoleColor.White, P);
             }
-            WriteEmptyInFrame(P);
-            WriteEmptyInFrame(P);
+            while (P.Y < Area.Height - 1)
+                WriteEmptyInFrame(P);
         }
 
     }

@@ -18,10 +18,16 @@ namespace TORRATOR
         [DllImport("winmm.dll", ExactSpelling = true, CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode)]
         static extern int mciExecute(string command);
 
+        /// <summary>
+        /// Each sound plays on its own thread, so the thread id keeps the alias of sounds that
+        /// overlap apart. The device is closed once the sound has played.
+        /// </summary>
         public static void Play(string url)
         {
-            mciExecute("open \"" + url + "\"");
-            mciExecute("play mp3");
+            string alias = "mp3_" + Thread.CurrentThread.ManagedThreadId;
+            mciExecute("open \"" + url + "\" alias " + alias);
+            mciExecute("play " + alias + " wait");
+            mciExecute("close " + alias);
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -69,9 +70,11 @@ namespace TORRATOR.Tests
 
             Program.Game.Player.Feed();
 
-            for (int i = 0; i < 50 && !(File.Exists("mci.log") && File.ReadAllText("mci.log").Contains("open \"Resource/Feed.mp3\"")); i++)
+            // the sound is opened under an alias, played under it to its end, and closed
+            string played = "open \"Resource/Feed.mp3\" alias (\\S+)\n(.*\n)*play \\1 wait\n(.*\n)*close \\1\n";
+            for (int i = 0; i < 50 && !(File.Exists("mci.log") && Regex.IsMatch(File.ReadAllText("mci.log"), played)); i++)
                 Thread.Sleep(100);
-            Assert.Contains("open \"Resource/Feed.mp3\"", File.ReadAllText("mci.log"));
+            Assert.Matches(played, File.ReadAllText("mci.log"));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace TORRATOR.Tests
     {
         public static Configuration LoadConfiguration()
         {
-            return Serializer.ReadFromXmlFile<Configuration>("Configuration.xml");
+            return Configuration.ReadFromXmlFile("Configuration.xml");
         }
 
         public static Game Start(Configuration configuration = null, bool keepNPCs = false)

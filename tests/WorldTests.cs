@@ -18,9 +18,13 @@ namespace TORRATOR.Tests
             configuration.Player.Blood = 42;
             string path = Path.GetTempFileName();
             Serializer.WriteToXmlFile(path, configuration);
-            var read = Serializer.ReadFromXmlFile<Configuration>(path);
+            var read = Configuration.ReadFromXmlFile(path);
             File.Delete(path);
 
+            // the file's lists replace the defaults, and are not added to them
+            Assert.Equal(configuration.NPCs.Count, read.NPCs.Count);
+            Assert.Equal(configuration.Stats.Count, read.Stats.Count);
+            Assert.Equal(configuration.Achievements.Count, read.Achievements.Count);
             Assert.False(read.DemoLevel);
             Assert.Equal(42, read.Player.Blood);
             Assert.Equal('V', read.Player.Character);
