@@ -71,10 +71,10 @@ namespace TORRATOR {
             _Effect = !_Effect;
 
             if (Program.Game.CurrentEvent == EventType.Achievement) {
-                RenderLine("Achievement unlocked", (ConsoleColor) (_Effect ? ConsoleColor.White : ConsoleColor.Blue), new Point(Area.Width - 25, 1));
+                RenderLine("Achievement unlocked", _Effect ? ConsoleColor.White : ConsoleColor.Blue, new Point(Area.Width - 25, 1));
             }
             else if (Program.Game.CurrentEvent == EventType.LeveledUp) {
-                RenderLine("     Level up", (ConsoleColor) (_Effect ? ConsoleColor.White : ConsoleColor.Blue), new Point(Area.Width - 25, 1));
+                RenderLine("     Level up", _Effect ? ConsoleColor.White : ConsoleColor.Blue, new Point(Area.Width - 25, 1));
             }
             else {
                 // Trailing spaces overwrite what is left of a longer notice drawn earlier.
