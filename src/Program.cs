@@ -29,7 +29,7 @@ namespace TORRATOR
                 // Moving the window can throw on some consoles, so any failure here is ignored and
                 // the game starts anyway.
                 Console.SetWindowPosition(0, 0);
-            }catch(Exception e)
+            }catch(Exception)
             { }
 
             //init
